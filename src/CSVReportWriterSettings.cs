@@ -16,7 +16,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
             // is allowed here and becomes a comma in the writer.
             if (delimiter == System.Environment.NewLine)
             {
-                throw new ArgumentException("delimiter", "delimiter is invalid.");
+                throw new ArgumentException("delimiter is invalid.", "delimiter");
             }
             this.Delimiter = delimiter;
         }

@@ -107,7 +107,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
 
             if (fieldList.Count <= 0)
             {
-                throw new ArgumentException("fieldList", "fieldList cannot be empty");
+                throw new ArgumentException("fieldList cannot be empty", "fieldList");
             }
 
             StringBuilder lineReport = new StringBuilder();
