@@ -66,7 +66,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
                 throw new ArgumentNullException("data", "data cannot be null or empty.");
             }
 
-            string returnString = addQuotes ? string.Format(CultureInfo.CurrentCulture, ReportWriterHelper.DelimiterFormat + delimiter, QuoteStringData(data)) : string.Format(CultureInfo.CurrentCulture, ReportWriterHelper.DelimiterFormat + delimiter, FixEmbeddedDQ(data));
+            string returnString = addQuotes ? string.Format(CultureInfo.CurrentCulture, ReportWriterHelper.DelimiterFormat, QuoteStringData(data)) + delimiter : string.Format(CultureInfo.CurrentCulture, ReportWriterHelper.DelimiterFormat, FixEmbeddedDQ(data)) + delimiter;
 
             return returnString;
         }

@@ -84,8 +84,13 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
             writer.Write(row);
             writer.CloseFile();
 
+            writer = Open(@"C:\rows\brace.csv", "{}");
+            writer.Write(row);
+            writer.CloseFile();
+
             Assert.Equal(new[] { @"a,""b", @"""a"";""b""""c""" }, File.ReadAllLines(@"C:\rows\out.csv"));
             Assert.Equal(new[] { @"""a"",""b""""c""" }, File.ReadAllLines(@"C:\rows\comma.csv"));
+            Assert.Equal(new[] { @"""a""{}""b""""c""" }, File.ReadAllLines(@"C:\rows\brace.csv"));
         }
 
         [Fact]
