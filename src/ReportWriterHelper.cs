@@ -88,8 +88,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
                 // The first three characters must be a drive letter, a colon and a backslash. A
                 // path shorter than three characters throws inside the try and is reported as
                 // invalid.
-                Regex sharedRegex = new Regex("^[a-zA-Z]:\\\\$");
-                if (!sharedRegex.IsMatch(filePath.Substring(0, 3)))
+                Regex drivePrefixRegex = new Regex("^[a-zA-Z]:\\\\$");
+                if (!drivePrefixRegex.IsMatch(filePath.Substring(0, 3)))
                 {
                     return false;
                 }
@@ -98,8 +98,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
                 // After the drive prefix, forward slashes, colons and wildcard characters are also
                 // rejected, so a second colon or a mixed separator fails.
                 invalidChars += @"/:*?<>|""";
-                var sharedRegex2 = new Regex("[" + Regex.Escape(invalidChars) + "]");
-                if (sharedRegex2.IsMatch(filePath.Substring(3, filePath.Length - 3)))
+                var invalidCharsRegex = new Regex("[" + Regex.Escape(invalidChars) + "]");
+                if (invalidCharsRegex.IsMatch(filePath.Substring(3, filePath.Length - 3)))
                 {
                     return false;
                 }
