@@ -77,7 +77,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.Infrastructure.Repor
         {
             if (this.reportWriter == null)
             {
-                throw new InvalidOperationException(string.Format("reportWriter has not been created."));
+                throw new InvalidOperationException("reportWriter has not been created.");
             }
 
             this.reportWriter.WriteLine(message);
